@@ -24,9 +24,8 @@ namespace settings
 
         public Settings()
         {
-            // Must run before parseSettings, which reads every key from the filled hashtable.
+            // Fills the hashtable, then parses it inside the same catch.
             readSettings();
-            parseSettings();
         }
 
         public String getIp()
@@ -78,10 +77,11 @@ namespace settings
             try
             {
                 // Relative path, so it resolves against the current working directory.
-                if (File.Exists("Data Folder\\Settings.xml"))
+                if (File.Exists("Data Folder/Settings.xml"))
                 {
-                    XmlTextReader reader = new XmlTextReader("Data Folder\\Settings.xml");
-                    while (reader.Read())
+                    XmlTextReader reader = new XmlTextReader("Data Folder/Settings.xml");
+                    // An element that ReadElementString left current is not read past.
+                    while ((reader.NodeType == XmlNodeType.Element && reader.Name != "Updater") || reader.Read())
                     {
                         if (reader.NodeType == XmlNodeType.Element)
                         {
@@ -100,6 +100,7 @@ namespace settings
                         }
                     }
                 }
+                parseSettings();
             }
             catch(Exception e)
             {
@@ -115,8 +116,8 @@ namespace settings
             User = m_hashSettings[SETTINGS.user.ToString()].ToString();
             Pass = m_hashSettings[SETTINGS.pass.ToString()].ToString();
             Path = m_hashSettings[SETTINGS.path.ToString()].ToString();
-            // A file value other than true or false throws a FormatException here, outside the
-            // catch.
+            // A file value other than true or false throws a FormatException here, into the
+            // catch in readSettings.
             Overwrite = Convert.ToBoolean(m_hashSettings[SETTINGS.overwrite.ToString()]);
             Backup = Convert.ToBoolean(m_hashSettings[SETTINGS.backup.ToString()]);
         }
