@@ -99,6 +99,7 @@ namespace settings
                             }
                         }
                     }
+                    reader.Close();
                 }
                 parseSettings();
             }
