@@ -86,7 +86,6 @@ namespace settings
                         if (reader.NodeType == XmlNodeType.Element)
                         {
                             String elementName = reader.Name;
-                            String elementText = "";
 
                             // The root element is skipped so its text is never stored; every other
                             // element, known or not, is stored.
@@ -94,8 +93,7 @@ namespace settings
                             {
                                 // ReadElementString throws if the element has child elements,
                                 // which lands in the catch.
-                                elementText = reader.ReadElementString();
-                                m_hashSettings[elementName] = elementText;
+                                m_hashSettings[elementName] = reader.ReadElementString();
                             }
                         }
                     }
